@@ -388,11 +388,10 @@ namespace PelvoLio
                     if (gcCAN.gastRxRepeatData[i].astData[j].flUpdate == true)
                     {//Checks for new data
                         gcCAN.gastRxRepeatData[i].astData[j].flUpdate = false;
-                        // The PGN is bits 8-24 of the identifier, so for a PDU1 identifier the
-                        // destination byte stays inside it. For example 0x18FEF100 gives 0xFEF1,
-                        // 0x18EF001C gives 0xEF00, and 0x18EF2A1C gives 0xEF2A, which does not
-                        // match an 0xEF00 entry.
-                        UInt32 PGN = ((gcCAN.gastRxRepeatData[i].astData[j].u32Id >> 8) & 0x0001FFFF);
+                        // The PGN is bits 8-24 of the identifier, less the destination byte of a
+                        // PDU1 identifier (PDU format below 0xF0). For example 0x18FEF100 gives
+                        // 0xFEF1, and 0x18EF001C and 0x18EF2A1C both give 0xEF00.
+                        UInt32 PGN = ((gcCAN.gastRxRepeatData[i].astData[j].u32Id >> 8) & (((gcCAN.gastRxRepeatData[i].astData[j].u32Id & 0xFF0000) < 0xF00000) ? 0x0001FF00u : 0x0001FFFFu));
                         string treeData;
                         bool messageParsedYesno = false;
                         int k;
@@ -402,6 +401,12 @@ namespace PelvoLio
                             if (PGN == stTranslation.stMessage[k].u32PGN)
                             {
                                 messageParsedYesno = true;
+                                // An 0xEF00 entry whose byte 7 value doesn't match names no row,
+                                // so its parameters must not be written under another row.
+                                if ((PGN == 0xEF00) && (gcCAN.gastRxRepeatData[i].astData[j].au8Data[7] != stTranslation.stMessage[k].u32Value))
+                                {
+                                    continue;
+                                }
                                 //This message has been modelled, or at least is part of the filtered PGN list.
                                 if (this.FilterChild.gstItems.aflChecked[k] || this.FilterChild.gstItems.aflChecked[this.FilterChild.gstItems.u32NumberOfItems - 1] || i == 0)
                                 {//Add message to the user display list.
@@ -674,13 +679,14 @@ namespace PelvoLio
                                         if (PGN == stTranslation.stParameter[k2].u32PGN)
                                         {
                                             treeData = stTranslation.stParameter[k2].sName + " = ";
-                                            // Bytes is the bit length rounded up to whole bytes. A
-                                            // mask is used only for a partial byte: 12 bits gives
-                                            // Bytes 2 and Mask 0xFFF, while 16 bits gives Bytes 2
-                                            // and no mask.
-                                            uint Bytes = stTranslation.stParameter[k2].u32BitLength / 8;
+                                            // Bytes is the start bit plus the bit length rounded up
+                                            // to whole bytes. A mask is used only when the field
+                                            // ends inside a byte: 12 bits from bit 0 gives Bytes 2
+                                            // and Mask 0xFFF, while 16 bits from bit 0 gives Bytes
+                                            // 2 and no mask.
+                                            uint Bytes = (stTranslation.stParameter[k2].u32StartBit + stTranslation.stParameter[k2].u32BitLength) / 8;
                                             ulong Mask = 0;
-                                            if ((stTranslation.stParameter[k2].u32BitLength % 8) > 0)
+                                            if (((stTranslation.stParameter[k2].u32StartBit + stTranslation.stParameter[k2].u32BitLength) % 8) > 0)
                                             {
                                                 Bytes++;
                                                 Mask = (ulong)1;
@@ -693,21 +699,21 @@ namespace PelvoLio
                                             {
                                                 // Bytes are joined little-endian from u32StartByte.
                                                 // For example, data[2]=0x34 and data[3]=0x12 with
-                                                // start byte 2 give 0x1234 = 4660. The mask keeps
-                                                // the low bits, so a field must start at bit 0 of
-                                                // its start byte.
+                                                // start byte 2 give 0x1234 = 4660. The shift drops
+                                                // the bits below the start bit and the mask keeps
+                                                // the field's bits.
                                                 doubleUnion.u64 += (ulong)gcCAN.gastRxRepeatData[i].astData[j].au8Data[stTranslation.stParameter[k2].u32StartByte + u32Count] * (ulong)Math.Pow((double)256, (double)u32Count);
                                             }
+                                            doubleUnion.u64 >>= (int)stTranslation.stParameter[k2].u32StartBit;
                                             if (Mask != 0)
                                             {
                                                 doubleUnion.u64 = (ulong)doubleUnion.u64 & Mask;
                                             }
 
-                                            // The scaled value is raw times resolution, minus the
-                                            // offset, so the file's offset is subtracted. For
-                                            // example, raw 4660, resolution 0.5 and offset 40 give
-                                            // 2290.
-                                            doubleUnion.db = (double)(doubleUnion.u64 * stTranslation.stParameter[k2].dResolution) - stTranslation.stParameter[k2].dOffset;
+                                            // The scaled value is raw times resolution plus the
+                                            // offset, as in J1939. For example, raw 100,
+                                            // resolution 1 and offset -40 give 60.
+                                            doubleUnion.db = (double)(doubleUnion.u64 * stTranslation.stParameter[k2].dResolution) + stTranslation.stParameter[k2].dOffset;
                                             treeData += doubleUnion.db;
 
                                             if (stTranslation.stParameter[k2].u32ValueCount > 0)
@@ -1223,7 +1229,7 @@ namespace PelvoLio
                 for (int i = 0; i < 100; i++)
                 {
                     stNodes[1].ParantNodes[i].Nodes.Clear();
-                    for (int j = 0; j < 15; j++)
+                    for (int j = 0; j < 64; j++)
                     {
                         stNodes[1].ChildNodes[i, j].Name = "";
                     }
@@ -1952,7 +1958,7 @@ namespace PelvoLio
             // 
             this.PercentBusLoadLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.PercentBusLoadLabel.AutoSize = true;
-            this.PercentBusLoadLabel.Location = new System.Drawing.Point(1111, 61);
+            this.PercentBusLoadLabel.Location = new System.Drawing.Point(797, 61);
             this.PercentBusLoadLabel.Name = "PercentBusLoadLabel";
             this.PercentBusLoadLabel.Size = new System.Drawing.Size(95, 13);
             this.PercentBusLoadLabel.TabIndex = 4;
@@ -1962,7 +1968,7 @@ namespace PelvoLio
             // 
             this.ActualBusLoad.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.ActualBusLoad.AutoSize = true;
-            this.ActualBusLoad.Location = new System.Drawing.Point(1202, 61);
+            this.ActualBusLoad.Location = new System.Drawing.Point(888, 61);
             this.ActualBusLoad.Name = "ActualBusLoad";
             this.ActualBusLoad.Size = new System.Drawing.Size(21, 13);
             this.ActualBusLoad.TabIndex = 5;
