@@ -175,7 +175,14 @@ namespace PelvoLio
                         {
                             sLine += String.Format(" {0:X2}", stFrame.au8Data[i]);
                         }
-                        LogWriter.WriteLine(sLine);
+                        try
+                        {
+                            LogWriter.WriteLine(sLine);
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                            // The form closed the log since the flag was read.
+                        }
                     }
                     gflUpdate = true;
                 }
