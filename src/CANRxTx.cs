@@ -82,26 +82,26 @@ namespace PelvoLio
         /// </summary>
         public void fnRxMessage(stCAN_FRAME stFrame)
         {
-            int u32Port = stFrame.u8Port - 1;
+            int s32Port = stFrame.u8Port - 1;
             int j;
-            for (j = 0; j < gastRxRepeatData[u32Port].u8MessagesReceived; j++)
+            for (j = 0; j < gastRxRepeatData[s32Port].u8MessagesReceived; j++)
             {
-                if (gastRxRepeatData[u32Port].astData[j].u32Id == stFrame.u32Id)
+                if (gastRxRepeatData[s32Port].astData[j].u32Id == stFrame.u32Id)
                 {
                     break;
                 }
             }
             if (j < byte.MaxValue)
             {
-                Array.Copy(stFrame.au8Data, gastRxRepeatData[u32Port].astData[j].au8Data, 8);
-                gastRxRepeatData[u32Port].astData[j].u32Id = stFrame.u32Id;
-                gastRxRepeatData[u32Port].astData[j].u16DLC = stFrame.u16DLC;
-                gastRxRepeatData[u32Port].astData[j].u32Count++;
-                gastRxRepeatData[u32Port].astData[j].u64TimeStamp = RxTimer;
-                gastRxRepeatData[u32Port].astData[j].flUpdate = true;
-                if (j == gastRxRepeatData[u32Port].u8MessagesReceived)
+                Array.Copy(stFrame.au8Data, gastRxRepeatData[s32Port].astData[j].au8Data, 8);
+                gastRxRepeatData[s32Port].astData[j].u32Id = stFrame.u32Id;
+                gastRxRepeatData[s32Port].astData[j].u16DLC = stFrame.u16DLC;
+                gastRxRepeatData[s32Port].astData[j].u32Count++;
+                gastRxRepeatData[s32Port].astData[j].u64TimeStamp = RxTimer;
+                gastRxRepeatData[s32Port].astData[j].flUpdate = true;
+                if (j == gastRxRepeatData[s32Port].u8MessagesReceived)
                 {
-                    gastRxRepeatData[u32Port].u8MessagesReceived++;
+                    gastRxRepeatData[s32Port].u8MessagesReceived++;
                 }
             }
             lock (gqRxFrames)

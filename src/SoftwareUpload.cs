@@ -212,21 +212,19 @@ namespace PelvoLio
                     {
                         for (int i = 0; i < gstDevice.u8Count; i++)
                         {
-                            byte[] au8Data = new byte[8];
-                            au8Data[7] = CMD_VERSIONS;
-                            gcCAN.fnTxMessage(fnPort(), 0x18EF00F9 | ((uint)gstDevice.astInfo[i].u8SourceAddress << 8), 8, au8Data);
+                            fnTxCommand(gstDevice.astInfo[i].u8SourceAddress, new byte[] { 0, 0, 0, 0, 0, 0, 0, CMD_VERSIONS });
                         }
                         gu64SentTime = gu64SystemTime;
                         gu8EngineState = STATE_VERSIONS;
                     }
                     break;
                 case STATE_VERSIONS:
-                    int u32Answered = 0;
+                    int s32Answered = 0;
                     for (int i = 0; i < gstDevice.u8Count; i++)
                     {
-                        u32Answered += gstDevice.astInfo[i].flVersionReceived ? 1 : 0;
+                        s32Answered += gstDevice.astInfo[i].flVersionReceived ? 1 : 0;
                     }
-                    if ((u32Answered == gstDevice.u8Count) || (gu64SystemTime - gu64SentTime >= ANSWER_TIMEOUT))
+                    if ((s32Answered == gstDevice.u8Count) || (gu64SystemTime - gu64SentTime >= ANSWER_TIMEOUT))
                     {
                         gu8EngineState = STATE_IDLE;
                         gflUpdateButtons = true;
@@ -361,9 +359,17 @@ namespace PelvoLio
 
         void fnSendRequest()
         {
-            gcCAN.fnTxMessage(fnPort(), 0x18EF00F9 | ((uint)gu8TargetAddress << 8), 8, gau8Request);
+            fnTxCommand(gu8TargetAddress, gau8Request);
             gu64SentTime = gu64SystemTime;
             gu8Tries++;
+        }
+
+        /// <summary>
+        /// A Zennerix command (PGN 0xEF00, byte 7) from the tool to one device, or to all (0xFF).
+        /// </summary>
+        void fnTxCommand(byte u8Address, byte[] au8Data)
+        {
+            gcCAN.fnTxMessage(fnPort(), 0x18EF00F9 | ((uint)u8Address << 8), 8, au8Data);
         }
 
         /// <summary>

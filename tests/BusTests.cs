@@ -123,7 +123,7 @@ namespace PelvoLio.Tests
                 // The Zennerix tab: every parameter row comes back, not only the first 15.
                 Tabs.SelectedIndex = 0;
                 Driver.Find<Button>("ResetButton").PerformClick();
-                Assert.Equal(1, Zennerix.Nodes.Count);
+                Assert.Single(Zennerix.Nodes);
                 Assert.True(Driver.WaitFor(() => Zennerix.Nodes.Count == 13));
                 Assert.Equal(16, FormDriver.Row(Zennerix, "0x18FF1080").Nodes.Count);
             }
