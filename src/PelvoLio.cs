@@ -1205,7 +1205,7 @@ namespace PelvoLio
                 // A count of 0 makes every pooled parent free again. The search only looks below
                 // the count, so old names there are ignored.
                 stNodes[0].u32NumberOfParantNodes = 0;
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < PARAMETER_LIST_SIZE; i++)
                 {
                     stNodes[0].ParantNodes[i].Nodes.Clear();
                     for (int j = 0; j < 64; j++)
@@ -1226,7 +1226,7 @@ namespace PelvoLio
                 this.CANDiagTreeView.Nodes.Clear();
                 this.CANDiagTreeView.Nodes.Add(ColumnHead);
                 stNodes[1].u32NumberOfParantNodes = 0;
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < PARAMETER_LIST_SIZE; i++)
                 {
                     stNodes[1].ParantNodes[i].Nodes.Clear();
                     for (int j = 0; j < 64; j++)

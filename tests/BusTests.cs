@@ -130,6 +130,35 @@ namespace PelvoLio.Tests
         }
 
         [Fact]
+        public void ResetAfterMoreThanAHundredRowsLeavesNoStaleParameters()
+        {
+            using (FormDriver Driver = new FormDriver(null))
+            {
+                CANRxTx cCAN = Driver.Get<CANRxTx>("gcCAN");
+                TreeView Iso = Driver.Find<TreeView>("ISOTreeView");
+                Driver.Find<TabControl>("ISOTabControl").SelectedIndex = 1;
+                // Rows 1-100 unknown, row 101 the vehicle speed with its two parameters; after
+                // Reset a 101st unknown identifier takes that row.
+                for (uint u32Id = 0x18FF0000; u32Id <= 0x18FF0064; u32Id++)
+                {
+                    cCAN.fnRxMessage(new stCAN_FRAME { u8Port = 1, u32Id = (u32Id == 0x18FF0064) ? 0x18FEF100 : u32Id, u16DLC = 8, au8Data = new byte[8] });
+                }
+                Driver.Get<USBCommunication>("gcUSB").gflUpdate = true;
+                Assert.True(Driver.WaitFor(() => Iso.Nodes.Count == 102));
+                Assert.Equal(2, FormDriver.Row(Iso, "0x18FEF100").Nodes.Count);
+
+                Driver.Find<Button>("ResetButton").PerformClick();
+                for (uint u32Id = 0x18FF0000; u32Id <= 0x18FF0064; u32Id++)
+                {
+                    cCAN.fnRxMessage(new stCAN_FRAME { u8Port = 1, u32Id = u32Id, u16DLC = 8, au8Data = new byte[8] });
+                }
+                Driver.Get<USBCommunication>("gcUSB").gflUpdate = true;
+                Assert.True(Driver.WaitFor(() => Iso.Nodes.Count == 102));
+                Assert.All(Iso.Nodes.Cast<TreeNode>(), n => Assert.Empty(n.Nodes));
+            }
+        }
+
+        [Fact]
         public void LogDataWritesOneLinePerFrameUntilClickedAgain()
         {
             String sLog = Path.Combine(Path.GetTempPath(), "pelvolio-log-" + Guid.NewGuid().ToString("N") + ".txt");
