@@ -1065,98 +1065,107 @@ namespace PelvoLio
             char[] arrname = new char[1000];
 
             hFileRd.BaseStream.Seek(0, SeekOrigin.Begin);
-            while (hFileRd.EndOfStream == false)
+            // The reader is closed also when a line fails to parse, so the file is not
+            // held open for the life of the program.
+            try
             {
-                // Get a line from the file
-                arrtext = hFileRd.ReadLine().ToCharArray();
-                int u32DataCount = 0;
-                int u32NameCount = 0;
+                while (hFileRd.EndOfStream == false)
+                {
+                    // Get a line from the file
+                    arrtext = hFileRd.ReadLine().ToCharArray();
+                    int u32DataCount = 0;
+                    int u32NameCount = 0;
 
-                // The first field is the line type: '0' is a message and any other character is a
-                // parameter.
-                while (arrtext[u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount++]; }
+                    // The first field is the line type: '0' is a message and any other character is a
+                    // parameter.
+                    while (arrtext[u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount++]; }
 
-                // A message line is: type, PGN in hex, a decimal selector value only when the PGN
-                // is EF00, then the name. Examples are "0,FEF1,Speed," and "0,EF00,3,Status,".
-                if (arrname[0] == '0')
-                {//Receives a message
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    String tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                    stTranslation.stMessage[stTranslation.u32MsgCount].u32PGN = System.Convert.ToUInt32(tempArrName, 16);
-                    if (stTranslation.stMessage[stTranslation.u32MsgCount].u32PGN == 0xEF00)
-                    {
+                    // A message line is: type, PGN in hex, a decimal selector value only when the PGN
+                    // is EF00, then the name. Examples are "0,FEF1,Speed," and "0,EF00,3,Status,".
+                    if (arrname[0] == '0')
+                    {//Receives a message
                         u32NameCount = 0;
                         while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                        tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                        stTranslation.stMessage[stTranslation.u32MsgCount].u32Value = System.Convert.ToUInt32(tempArrName);
-                    }
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    stTranslation.stMessage[stTranslation.u32MsgCount].sName = (new string(arrname)).Substring(0, u32NameCount);
-
-
-                    // Message and parameter counts index fixed arrays, so a file can hold at most
-                    // 200 message lines and 1000 parameter lines.
-                    stTranslation.u32MsgCount++;
-                }
-                else
-                {//Receives a parameter
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    String tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                    stTranslation.stParameter[stTranslation.u32ParameterCount].u32PGN = Convert.ToUInt32(tempArrName, 16);
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    stTranslation.stParameter[stTranslation.u32ParameterCount].sName = (new string(arrname)).Substring(0, u32NameCount);
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                    stTranslation.stParameter[stTranslation.u32ParameterCount].u32StartByte = Convert.ToUInt32(tempArrName);
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                    stTranslation.stParameter[stTranslation.u32ParameterCount].u32StartBit = Convert.ToUInt32(tempArrName);
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                    stTranslation.stParameter[stTranslation.u32ParameterCount].u32BitLength = Convert.ToUInt32(tempArrName);
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                    stTranslation.stParameter[stTranslation.u32ParameterCount].dResolution = Convert.ToDouble(tempArrName);
-                    u32NameCount = 0;
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                    stTranslation.stParameter[stTranslation.u32ParameterCount].dOffset = Convert.ToDouble(tempArrName);
-                    u32NameCount = 0;
-
-                    while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                    if (u32NameCount != 0)
-                    {
-                        stTranslation.stParameter[stTranslation.u32ParameterCount].sUnits = (new string(arrname)).Substring(0, u32NameCount);
-                    }
-
-                    // Type '2' adds value,name pairs until the comma just read is the last
-                    // character. For example "2,FE00,Mode,0,0,2,1,0,,0,Off,1,On," gives Off=0 and
-                    // On=1 with no units. A parameter can hold at most 100 pairs.
-                    if (arrtext[0] == '2')
-                    {//Parameter is a state
-
-                        while (u32DataCount < arrtext.Length - 1)
+                        String tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                        stTranslation.stMessage[stTranslation.u32MsgCount].u32PGN = System.Convert.ToUInt32(tempArrName, 16);
+                        if (stTranslation.stMessage[stTranslation.u32MsgCount].u32PGN == 0xEF00)
                         {
                             u32NameCount = 0;
                             while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
                             tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                            stTranslation.stParameter[stTranslation.u32ParameterCount].au32Value[stTranslation.stParameter[stTranslation.u32ParameterCount].u32ValueCount] = Convert.ToUInt32(tempArrName);
-                            u32NameCount = 0;
-                            while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
-                            tempArrName = (new string(arrname)).Substring(0, u32NameCount);
-                            stTranslation.stParameter[stTranslation.u32ParameterCount].asValueName[stTranslation.stParameter[stTranslation.u32ParameterCount].u32ValueCount++] = tempArrName;
+                            stTranslation.stMessage[stTranslation.u32MsgCount].u32Value = System.Convert.ToUInt32(tempArrName);
                         }
+                        u32NameCount = 0;
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        stTranslation.stMessage[stTranslation.u32MsgCount].sName = (new string(arrname)).Substring(0, u32NameCount);
+
+
+                        // Message and parameter counts index fixed arrays, so a file can hold at most
+                        // 200 message lines and 1000 parameter lines.
+                        stTranslation.u32MsgCount++;
                     }
-                    stTranslation.u32ParameterCount++;
+                    else
+                    {//Receives a parameter
+                        u32NameCount = 0;
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        String tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                        stTranslation.stParameter[stTranslation.u32ParameterCount].u32PGN = Convert.ToUInt32(tempArrName, 16);
+                        u32NameCount = 0;
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        stTranslation.stParameter[stTranslation.u32ParameterCount].sName = (new string(arrname)).Substring(0, u32NameCount);
+                        u32NameCount = 0;
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                        stTranslation.stParameter[stTranslation.u32ParameterCount].u32StartByte = Convert.ToUInt32(tempArrName);
+                        u32NameCount = 0;
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                        stTranslation.stParameter[stTranslation.u32ParameterCount].u32StartBit = Convert.ToUInt32(tempArrName);
+                        u32NameCount = 0;
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                        stTranslation.stParameter[stTranslation.u32ParameterCount].u32BitLength = Convert.ToUInt32(tempArrName);
+                        u32NameCount = 0;
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                        stTranslation.stParameter[stTranslation.u32ParameterCount].dResolution = Convert.ToDouble(tempArrName);
+                        u32NameCount = 0;
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                        stTranslation.stParameter[stTranslation.u32ParameterCount].dOffset = Convert.ToDouble(tempArrName);
+                        u32NameCount = 0;
+
+                        while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                        if (u32NameCount != 0)
+                        {
+                            stTranslation.stParameter[stTranslation.u32ParameterCount].sUnits = (new string(arrname)).Substring(0, u32NameCount);
+                        }
+
+                        // Type '2' adds value,name pairs until the comma just read is the last
+                        // character. For example "2,FE00,Mode,0,0,2,1,0,,0,Off,1,On," gives Off=0 and
+                        // On=1 with no units. A parameter can hold at most 100 pairs.
+                        if (arrtext[0] == '2')
+                        {//Parameter is a state
+
+                            while (u32DataCount < arrtext.Length - 1)
+                            {
+                                u32NameCount = 0;
+                                while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                                tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                                stTranslation.stParameter[stTranslation.u32ParameterCount].au32Value[stTranslation.stParameter[stTranslation.u32ParameterCount].u32ValueCount] = Convert.ToUInt32(tempArrName);
+                                u32NameCount = 0;
+                                while (arrtext[++u32DataCount] != ',') { arrname[u32NameCount++] = arrtext[u32DataCount]; }
+                                tempArrName = (new string(arrname)).Substring(0, u32NameCount);
+                                stTranslation.stParameter[stTranslation.u32ParameterCount].asValueName[stTranslation.stParameter[stTranslation.u32ParameterCount].u32ValueCount++] = tempArrName;
+                            }
+                        }
+                        stTranslation.u32ParameterCount++;
+                    }
                 }
+            }
+            finally
+            {
+                hFileRd.Close();
             }
             // Filter item i takes the name of message i. fnUpdateDisplay depends on this when it
             // uses the message index to read aflChecked.
