@@ -19,9 +19,9 @@ namespace PelvoLio
     {
         // Screen
 
-        const char MESSAGE = (char)'0';
-        const char STANDARD = (char)'1';
-        const char STATE = (char)'2';
+        const char MESSAGE = '0';
+        const char STANDARD = '1';
+        const char STATE = '2';
         /// <summary>
         /// One pool of tree nodes per bus: index 0 is the ISO tree and index 1 is the other bus
         /// tree.
@@ -198,7 +198,7 @@ namespace PelvoLio
                         // byte 7, Device is all of byte 5, and FunctionInstance is byte 6 without
                         // its low bit.
                         IdentityNumber = (ushort)(gcUpload.gstDevice.astInfo[device].au8NAME[7] >> 4 & 3);
-                        Device = (ushort)gcUpload.gstDevice.astInfo[device].au8NAME[5];
+                        Device = gcUpload.gstDevice.astInfo[device].au8NAME[5];
                         FunctionInstance = (ushort)(gcUpload.gstDevice.astInfo[device].au8NAME[6] >> 1);
                         // VehicleIDNumber joins the top 3 bits of byte 2 with byte 3 into an
                         // 11-bit value. For example, byte 2 = 0xA0 and byte 3 = 0x1E give 5 | 240
@@ -291,7 +291,7 @@ namespace PelvoLio
                         }
 
                         SA = ("Source Address: " + String.Format("{0:d3};  ", gcUpload.gstDevice.astInfo[device].u8SourceAddress));
-                        fUnion.u32 = (uint)0;
+                        fUnion.u32 = 0;
                         fUnion.u8_0 = gcUpload.gstDevice.astInfo[device].au8NAME[0];
                         fUnion.u8_1 = gcUpload.gstDevice.astInfo[device].au8NAME[1];
                         // Only the low 5 bits of byte 2 go into the serial number. Its top 3 bits
@@ -689,11 +689,11 @@ namespace PelvoLio
                                             if (((stTranslation.stParameter[k2].u32StartBit + stTranslation.stParameter[k2].u32BitLength) % 8) > 0)
                                             {
                                                 Bytes++;
-                                                Mask = (ulong)1;
-                                                Mask = (ulong)(Mask << (byte)stTranslation.stParameter[k2].u32BitLength) - 1;
+                                                Mask = 1;
+                                                Mask = (Mask << (byte)stTranslation.stParameter[k2].u32BitLength) - 1;
                                             }
 
-                                            doubleUnion.u64 = (ulong)0;
+                                            doubleUnion.u64 = 0;
                                             uint u32Count = 0;
                                             for (u32Count = 0; u32Count < Bytes; u32Count++)
                                             {
@@ -702,18 +702,18 @@ namespace PelvoLio
                                                 // start byte 2 give 0x1234 = 4660. The shift drops
                                                 // the bits below the start bit and the mask keeps
                                                 // the field's bits.
-                                                doubleUnion.u64 += (ulong)gcCAN.gastRxRepeatData[i].astData[j].au8Data[stTranslation.stParameter[k2].u32StartByte + u32Count] * (ulong)Math.Pow((double)256, (double)u32Count);
+                                                doubleUnion.u64 += gcCAN.gastRxRepeatData[i].astData[j].au8Data[stTranslation.stParameter[k2].u32StartByte + u32Count] * (ulong)Math.Pow(256, u32Count);
                                             }
                                             doubleUnion.u64 >>= (int)stTranslation.stParameter[k2].u32StartBit;
                                             if (Mask != 0)
                                             {
-                                                doubleUnion.u64 = (ulong)doubleUnion.u64 & Mask;
+                                                doubleUnion.u64 = doubleUnion.u64 & Mask;
                                             }
 
                                             // The scaled value is raw times resolution plus the
                                             // offset, as in J1939. For example, raw 100,
                                             // resolution 1 and offset -40 give 60.
-                                            doubleUnion.db = (double)(doubleUnion.u64 * stTranslation.stParameter[k2].dResolution) + stTranslation.stParameter[k2].dOffset;
+                                            doubleUnion.db = doubleUnion.u64 * stTranslation.stParameter[k2].dResolution + stTranslation.stParameter[k2].dOffset;
                                             treeData += doubleUnion.db;
 
                                             if (stTranslation.stParameter[k2].u32ValueCount > 0)
