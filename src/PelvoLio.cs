@@ -125,9 +125,7 @@ namespace PelvoLio
                     // place instead of adding nodes. Child Names start empty, which marks a child
                     // as not yet attached.
                     stNodes[i].ParantNodes[v] = new TreeNode();
-                    for (uint c 
-                         
-                        = 0; c < 64; c++)
+                    for (uint c = 0; c < 64; c++)
                     {
                         stNodes[i].ChildNodes[v, c] = new TreeNode();
                     }
