@@ -157,10 +157,7 @@ namespace PelvoLio
         /// </summary>
         private void MyMarshalToForm(String action, String textToDisplay)
         {
-            Object[] params_Renamed = new Object[]{action, textToDisplay};
-            MarshalToForm setTextCallback = null;
-            setTextCallback = new MarshalToForm(AccessForm);
-            Invoke(setTextCallback, params_Renamed);
+            Invoke(new MarshalToForm(AccessForm), action, textToDisplay);
         }
         /// <summary>
         /// Runs on the UI thread and handles one action string per call. Unknown actions do
