@@ -42,7 +42,7 @@ namespace PelvoLio
     /// </summary>
     public class CANRxTx
     {
-        const uint RX_SLOTS = 1000;
+        public const uint RX_SLOTS = 1000;
 
         /// <summary>
         /// Index 0 is CAN port 1 (ISO bus tree), index 1 is CAN port 2 (Zennerix bus tree).

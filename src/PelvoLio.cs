@@ -1217,7 +1217,7 @@ namespace PelvoLio
                         stNodes[0].ChildNodes[i, j].Name = "";
                     }
                 }
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < CANRxTx.RX_SLOTS; i++)
                 {
                     gcCAN.gastRxRepeatData[0].astData[i].u32Count = 0;
                 }
@@ -1240,7 +1240,7 @@ namespace PelvoLio
                 }
 
                 gcCAN.gastRxRepeatData[1].u8MessagesReceived = 0;
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < CANRxTx.RX_SLOTS; i++)
                 {
                     gcCAN.gastRxRepeatData[1].astData[i].u32Count = 0;
                 }
