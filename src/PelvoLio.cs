@@ -169,7 +169,6 @@ namespace PelvoLio
             String DeviceName;
             String SerialNumber;
             String SA;
-            String ElementName;
             String ApplicationVersion, BootVersion, HardwareVersion, TargetMode;
             ushort Device, IdentityNumber, FunctionInstance, VehicleIDNumber;
             switch (action)
@@ -305,7 +304,7 @@ namespace PelvoLio
                             // new scan lists short lines at first.
                             if (gcUpload.gstDevice.astInfo[device].sBootVersion != "")
                             {
-                                ElementName = ("Hardware Version: " + gcUpload.gstDevice.astInfo[device].sHardwareVersion + "; ");
+                                HardwareVersion = ("Hardware Version: " + gcUpload.gstDevice.astInfo[device].sHardwareVersion + "; ");
                                 ApplicationVersion = ("Application Version: " + gcUpload.gstDevice.astInfo[device].sApplicationVersion + "; ");
                                 BootVersion = ("Boot Version: " + gcUpload.gstDevice.astInfo[device].sBootVersion + "; ");
                                 // A mode of 0 shows "Boot" and 1 shows "App". Any other value
@@ -322,7 +321,7 @@ namespace PelvoLio
                                 {
                                     TargetMode = "";
                                 }
-                                this.ConnectedDevicesListBox.Items.Add(DeviceName + SA + SerialNumber + ElementName + ApplicationVersion + BootVersion + TargetMode);
+                                this.ConnectedDevicesListBox.Items.Add(DeviceName + SA + SerialNumber + HardwareVersion + ApplicationVersion + BootVersion + TargetMode);
                             }
                             else
                             {
