@@ -50,7 +50,7 @@ namespace PelvoLio
         /// <summary>
         /// The last progress value sent to the bar, used to post only on change.
         /// </summary>
-        ushort gsLastUploadProgressBarValue;
+        ushort gu16LastUploadProgressBarValue;
 
         // Form controls
 
@@ -987,9 +987,9 @@ namespace PelvoLio
 
             #region Update the Screen
             // The form is told only when the value changes, not on every tick.
-            if (gsLastUploadProgressBarValue != gcUpload.UploadProgressBarValue)
+            if (gu16LastUploadProgressBarValue != gcUpload.UploadProgressBarValue)
             {
-                gsLastUploadProgressBarValue = gcUpload.UploadProgressBarValue;
+                gu16LastUploadProgressBarValue = gcUpload.UploadProgressBarValue;
                 MyMarshalToForm("UploadProgressBarValue", "");
             }
             if (gcUpload.flReturnToInitState == true)
