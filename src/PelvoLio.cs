@@ -86,7 +86,7 @@ namespace PelvoLio
         private System.Windows.Forms.Button BrowseButton;
         private System.Windows.Forms.Button BeginUploadButton;
         private System.Windows.Forms.OpenFileDialog OpenHexFileDialog;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label DateLabel;
         private System.Windows.Forms.TextBox DateTextBox;
         private System.Windows.Forms.Label DeviceLabel;
         private System.Windows.Forms.Label VersionLabel;
@@ -1524,7 +1524,7 @@ namespace PelvoLio
             this.UploadSoftwareGroupBox = new System.Windows.Forms.GroupBox();
             this.ForceBootCheckBox = new System.Windows.Forms.CheckBox();
             this.StatusListBox = new System.Windows.Forms.ListBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.DateLabel = new System.Windows.Forms.Label();
             this.DateTextBox = new System.Windows.Forms.TextBox();
             this.DeviceLabel = new System.Windows.Forms.Label();
             this.VersionLabel = new System.Windows.Forms.Label();
@@ -1714,7 +1714,7 @@ namespace PelvoLio
             | System.Windows.Forms.AnchorStyles.Right)));
             this.UploadSoftwareGroupBox.Controls.Add(this.ForceBootCheckBox);
             this.UploadSoftwareGroupBox.Controls.Add(this.StatusListBox);
-            this.UploadSoftwareGroupBox.Controls.Add(this.label1);
+            this.UploadSoftwareGroupBox.Controls.Add(this.DateLabel);
             this.UploadSoftwareGroupBox.Controls.Add(this.DateTextBox);
             this.UploadSoftwareGroupBox.Controls.Add(this.DeviceLabel);
             this.UploadSoftwareGroupBox.Controls.Add(this.VersionLabel);
@@ -1754,15 +1754,15 @@ namespace PelvoLio
             this.StatusListBox.Size = new System.Drawing.Size(861, 82);
             this.StatusListBox.TabIndex = 37;
             // 
-            // label1
+            // DateLabel
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(761, 24);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(33, 13);
-            this.label1.TabIndex = 36;
-            this.label1.Text = "Date:";
+            this.DateLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.DateLabel.AutoSize = true;
+            this.DateLabel.Location = new System.Drawing.Point(761, 24);
+            this.DateLabel.Name = "DateLabel";
+            this.DateLabel.Size = new System.Drawing.Size(33, 13);
+            this.DateLabel.TabIndex = 36;
+            this.DateLabel.Text = "Date:";
             // 
             // DateTextBox
             // 
