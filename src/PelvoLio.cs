@@ -58,7 +58,7 @@ namespace PelvoLio
         private System.Windows.Forms.MenuStrip MenuStripMain;
         private System.Windows.Forms.ToolStripMenuItem FileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem LogDataToolStripMenuItem;
-        private System.Windows.Forms.TabControl ISOTabControl;
+        private System.Windows.Forms.TabControl MainTabControl;
         private System.Windows.Forms.TabPage ZennerixTabPage;
         private System.Windows.Forms.TabPage ISOTabPage;
         private System.Windows.Forms.TreeView CANDiagTreeView;
@@ -1201,7 +1201,7 @@ namespace PelvoLio
             String ColumnHead = "Time Stamp  Count  ID          SA    DA    DLC  Data Bytes                               Name";
             // Tab 1 is the ISO tab. Every other tab, including Software Upload, acts on the other
             // bus.
-            if (this.ISOTabControl.SelectedIndex == 1)
+            if (this.MainTabControl.SelectedIndex == 1)
             {
                 this.ISOTreeView.Nodes.Clear();
                 this.ISOTreeView.Nodes.Add(ColumnHead);
@@ -1247,7 +1247,7 @@ namespace PelvoLio
         }
         private void ContractButton_Click(System.Object sender, System.EventArgs e)
         {
-            if (this.ISOTabControl.SelectedIndex == 1)
+            if (this.MainTabControl.SelectedIndex == 1)
             {
                 this.ISOTreeView.CollapseAll();
             }
@@ -1515,7 +1515,7 @@ namespace PelvoLio
             this.PortFiltersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.VersionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.softwareVersionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.ISOTabControl = new System.Windows.Forms.TabControl();
+            this.MainTabControl = new System.Windows.Forms.TabControl();
             this.ZennerixTabPage = new System.Windows.Forms.TabPage();
             this.CANDiagTreeView = new System.Windows.Forms.TreeView();
             this.ISOTabPage = new System.Windows.Forms.TabPage();
@@ -1547,7 +1547,7 @@ namespace PelvoLio
             this.ActualBusLoad = new System.Windows.Forms.Label();
             this.OpenHexFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.MenuStripMain.SuspendLayout();
-            this.ISOTabControl.SuspendLayout();
+            this.MainTabControl.SuspendLayout();
             this.ZennerixTabPage.SuspendLayout();
             this.ISOTabPage.SuspendLayout();
             this.SoftwareUploadTabPage.SuspendLayout();
@@ -1637,20 +1637,20 @@ namespace PelvoLio
             this.softwareVersionToolStripMenuItem.Text = "&Software Version";
             this.softwareVersionToolStripMenuItem.Click += new System.EventHandler(this.softwareVersionToolStripMenuItem_Click);
             // 
-            // ISOTabControl
+            // MainTabControl
             // 
-            this.ISOTabControl.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.MainTabControl.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.ISOTabControl.Controls.Add(this.ZennerixTabPage);
-            this.ISOTabControl.Controls.Add(this.ISOTabPage);
-            this.ISOTabControl.Controls.Add(this.SoftwareUploadTabPage);
-            this.ISOTabControl.Location = new System.Drawing.Point(12, 61);
-            this.ISOTabControl.Margin = new System.Windows.Forms.Padding(0, 3, 0, 0);
-            this.ISOTabControl.Name = "ISOTabControl";
-            this.ISOTabControl.SelectedIndex = 0;
-            this.ISOTabControl.Size = new System.Drawing.Size(905, 433);
-            this.ISOTabControl.TabIndex = 1;
+            this.MainTabControl.Controls.Add(this.ZennerixTabPage);
+            this.MainTabControl.Controls.Add(this.ISOTabPage);
+            this.MainTabControl.Controls.Add(this.SoftwareUploadTabPage);
+            this.MainTabControl.Location = new System.Drawing.Point(12, 61);
+            this.MainTabControl.Margin = new System.Windows.Forms.Padding(0, 3, 0, 0);
+            this.MainTabControl.Name = "MainTabControl";
+            this.MainTabControl.SelectedIndex = 0;
+            this.MainTabControl.Size = new System.Drawing.Size(905, 433);
+            this.MainTabControl.TabIndex = 1;
             // 
             // ZennerixTabPage
             // 
@@ -1986,7 +1986,7 @@ namespace PelvoLio
             this.Controls.Add(this.PercentBusLoadLabel);
             this.Controls.Add(this.ContractButton);
             this.Controls.Add(this.ResetButton);
-            this.Controls.Add(this.ISOTabControl);
+            this.Controls.Add(this.MainTabControl);
             this.Controls.Add(this.MenuStripMain);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.MenuStripMain;
@@ -1996,7 +1996,7 @@ namespace PelvoLio
             this.Load += new System.EventHandler(this.ZennerixCANDiag_Load);
             this.MenuStripMain.ResumeLayout(false);
             this.MenuStripMain.PerformLayout();
-            this.ISOTabControl.ResumeLayout(false);
+            this.MainTabControl.ResumeLayout(false);
             this.ZennerixTabPage.ResumeLayout(false);
             this.ISOTabPage.ResumeLayout(false);
             this.SoftwareUploadTabPage.ResumeLayout(false);

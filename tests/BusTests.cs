@@ -20,7 +20,7 @@ namespace PelvoLio.Tests
             {
                 Driver.Run(500);
                 Assert.Equal("Zennerix CAN Commander", Driver.Form.Text);
-                Assert.Equal(new[] { "Zennerix Bus", "ISO Bus", "Software Upload" }, Driver.Find<TabControl>("ISOTabControl").TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal(new[] { "Zennerix Bus", "ISO Bus", "Software Upload" }, Driver.Find<TabControl>("MainTabControl").TabPages.Cast<TabPage>().Select(p => p.Text));
                 foreach (String sTree in new[] { "ISOTreeView", "CANDiagTreeView" })
                 {
                     Assert.Equal(new[] { HEADER }, Driver.Find<TreeView>(sTree).Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -102,7 +102,7 @@ namespace PelvoLio.Tests
         {
             using (FormDriver Driver = new FormDriver())
             {
-                TabControl Tabs = Driver.Find<TabControl>("ISOTabControl");
+                TabControl Tabs = Driver.Find<TabControl>("MainTabControl");
                 TreeView Iso = Driver.Find<TreeView>("ISOTreeView");
                 TreeView Zennerix = Driver.Find<TreeView>("CANDiagTreeView");
                 Assert.True(Driver.WaitFor(() => Iso.Nodes.Count == 7 && Zennerix.Nodes.Count == 13));
@@ -136,7 +136,7 @@ namespace PelvoLio.Tests
             {
                 CANRxTx cCAN = Driver.Get<CANRxTx>("gcCAN");
                 TreeView Iso = Driver.Find<TreeView>("ISOTreeView");
-                Driver.Find<TabControl>("ISOTabControl").SelectedIndex = 1;
+                Driver.Find<TabControl>("MainTabControl").SelectedIndex = 1;
                 // Rows 1-100 unknown, row 101 the vehicle speed with its two parameters; after
                 // Reset a 101st unknown identifier takes that row.
                 for (uint u32Id = 0x18FF0000; u32Id <= 0x18FF0064; u32Id++)

@@ -29,7 +29,7 @@ namespace PelvoLio.Tests
         /// </summary>
         static void Locate(FormDriver Driver, int s32Count)
         {
-            Driver.Find<TabControl>("ISOTabControl").SelectedIndex = 2;
+            Driver.Find<TabControl>("MainTabControl").SelectedIndex = 2;
             Driver.Find<Button>("LocateNetworkDevicesButton").PerformClick();
             Assert.True(Driver.WaitFor(() => Devices(Driver).Items.Count == s32Count && Devices(Driver).Items.Cast<String>().All(s => s.StartsWith("Device Unknown") || s.EndsWith("App") || s.EndsWith("Boot"))));
         }
@@ -90,7 +90,7 @@ namespace PelvoLio.Tests
             String sOther = WriteUploadFile("Another Company", ":00000001FF");
             using (FormDriver Driver = new FormDriver(""))
             {
-                Driver.Find<TabControl>("ISOTabControl").SelectedIndex = 2;
+                Driver.Find<TabControl>("MainTabControl").SelectedIndex = 2;
                 Assert.Equal("Error", Browse(Driver, sOther));
                 Assert.Equal("", Driver.Find<TextBox>("DeviceTextBox").Text);
                 Assert.Equal("", Driver.Upload.gsUploadFile);
@@ -159,7 +159,7 @@ namespace PelvoLio.Tests
         {
             using (FormDriver Driver = new FormDriver())
             {
-                Driver.Find<TabControl>("ISOTabControl").SelectedIndex = 2;
+                Driver.Find<TabControl>("MainTabControl").SelectedIndex = 2;
                 Browse(Driver, sGatewayFile);
                 Driver.Find<CheckBox>("ForceBootCheckBox").Checked = true;
                 Assert.Equal("Begin Force", Driver.Find<Button>("BeginUploadButton").Text);
@@ -200,7 +200,7 @@ namespace PelvoLio.Tests
         {
             using (FormDriver Driver = new FormDriver(null))
             {
-                Driver.Find<TabControl>("ISOTabControl").SelectedIndex = 2;
+                Driver.Find<TabControl>("MainTabControl").SelectedIndex = 2;
                 Browse(Driver, sGatewayFile);
                 Driver.Find<Button>("LocateNetworkDevicesButton").PerformClick();
                 Func<byte[], byte[]> fnAnswer = au8Request =>
